@@ -22,6 +22,7 @@ public class CntrScintilGuardR : MonoBehaviour {
 		ParticleDX.Stop();
 		struscio.Stop();
 		StoStrusciando=false;
+		giocatore.stostrusciando=false;
 	}	
 	
 	void Start () {
@@ -34,11 +35,9 @@ public class CntrScintilGuardR : MonoBehaviour {
 	
 	// Update is called once per frame
 	void FixedUpdate () {
-		// Copies the contact state onto the player every physics step.
+		// Every rail runs this, so only the touched one writes the flag; OnCollisionExit clears it.
 		if(StoStrusciando==true){
 		giocatore.stostrusciando=true;
-		}else{
-		giocatore.stostrusciando=false;
 		}
 		
 	}
