@@ -94,9 +94,8 @@ public class GestoreRisultato : MonoBehaviour {
 	
 	private void rimettiPauseDaOnFocus () {
 		
-		// This sets the flag to true again, the same value as before the ad, so focus-pause stays
-		// off after this runs.
-		nonPausaOnFocus=true;
+		// The interstitial has had its 4 seconds: focus changes pause the game again.
+		nonPausaOnFocus=false;
 		
 	}
 	
