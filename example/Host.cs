@@ -292,7 +292,7 @@ public static class Host
 		{
 			GameObject car = Obj(name, "Player", x: 0.25f, y: 0.1f);
 			car.AddComponent<Rigidbody>();
-			Box(car, 0.3f, 0.3f, 0.8f);
+			Box(car, 0.3f, 0.1f, 0.8f).center = new Vector3(0, -0.5f, 0);
 			Box(car, 0.3f, 0.3f, 0.8f);
 			for (int i = 0; i < 4; i++) car.AddComponent<AudioSource>();
 			TrafficCarController c = car.AddComponent<TrafficCarController>();

@@ -1,0 +1,72 @@
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : Play
+{
+	[Fact]
+	public void M1_ShowsTheMoneyAndTurnsTheButtonsOnAfter06s ()
+	{
+		Host.Start();
+		Do("wait 3", "tap Starter", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(Get<Ago_joystickC>("noLim").enabled);
+		Do("wait 0.6");
+		Assert.Equal("13000$", Text("soldi"));
+		foreach (string button in new[] { "noLim", "DueMinut", "Moto", "Garag", "googl", "Leaderb", "Achievem", "AntiStress" })
+			Assert.True(Get<Ago_joystickC>(button).enabled);
+	}
+
+	[Fact]
+	public void M2_ModeButtonsLoadTheirScenes ()
+	{
+		foreach (var (button, scene) in new[] { ("noLim", 2), ("DueMinut", 3), ("AntiStress", 5), ("Garag", 0) })
+		{
+			ToMenu();
+			Do("tap " + button);
+			Assert.Equal(scene, Application.loadedLevel);
+		}
+	}
+
+	[Fact]
+	public void M3_TheBikeLoadsOnceThenOpensItsStorePage ()
+	{
+		ToRace("Moto");
+		Assert.Equal(4, Application.loadedLevel);
+		ToRace("Moto");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.JalriNia.TRAFFICbike", log.ToString());
+		Assert.Equal(2, PlayerPrefs.GetInt("ultimeMoto"));
+	}
+
+	[Fact]
+	public void M4_InviteOpensTheShareSheet ()
+	{
+		ToMenu();
+		Do("tap JoyInvite");
+		Assert.Contains("Share: INVITE YOUR FRIENDS TO JOIN A CHALLENGE!! / DOWNLOAD and race whit us!", log.ToString());
+	}
+
+	[Fact]
+	public void M5_GoogleSignsInAndOpensTheBoards ()
+	{
+		ToMenu();
+		Do("tap Leaderb", "wait 0.4");
+		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
+		Do("tap Achievem", "wait 0.4", "tap Leaderb", "wait 0.4");
+		Assert.Contains("Google Play: achievements shown", log.ToString());
+		Assert.Contains("Google Play: leaderboards shown", log.ToString());
+		GooglePlayConnection.state = GPConnectionState.STATE_DISCONNECTED;
+		Do("tap googl");
+		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
+	}
+
+	[Fact]
+	public void M6_AGiftAddsToTheSavedMoney ()
+	{
+		ToMenu();
+		Get<GestoreSceltaQuadro>("menu").regalosoldi(250);
+		Do("wait 0.1");
+		Assert.Equal(13250, PlayerPrefs.GetInt("soldiInCassa"));
+		Assert.Equal("13250$", Text("soldi"));
+	}
+}
