@@ -266,4 +266,187 @@ public class RaceTests : Play
 		Assert.Equal("Best :  " + record.ToString("F0"), Text("RecordUI"));
 		Assert.True(record > 0);
 	}
+
+	[Fact]
+	public void R8_TwoMinutesCountDownAndACrashOnlyResetsTheCar ()
+	{
+		ToRace("DueMinut");
+		Do("wait 1");
+		Assert.Equal("119", Text("timer"));
+		Do("press GyroAccel", "wait 4");
+		Place(0, 0, 1.2f, 2, 2);
+		Do("wait 0.5");
+		Assert.True(Shown("Hips"));
+		Do("release GyroAccel", "wait 1.5");
+		Assert.True(Z < 1 && !Shown("Hips"));
+		Assert.Equal(string.Empty, Text("YourScoreis"));
+		Do("wait 50");
+		Assert.Equal("63", Text("timer"));
+		Do("wait 63");
+		Assert.Equal("0", Text("timer"));
+		Assert.Equal("Your score:", Text("YourScoreis"));
+		Assert.Equal(float.Parse(Text("ScrScoreOnly")), PlayerPrefs.GetFloat("Record2Min"), 1);
+	}
+
+	[Fact]
+	public void R8_ACrashJustBeforeTheEndDoesNotRestartTheRun ()
+	{
+		ToRace("DueMinut");
+		Do("wait 114", "press GyroAccel", "wait 4.9");
+		Place(0, 0, 1.2f, 2, 2);
+		Do("wait 0.5");
+		Assert.True(Shown("Hips"));
+		Do("wait 0.8");
+		Assert.Equal("Your score:", Text("YourScoreis"));
+		Do("wait 1");
+		Assert.True(Shown("Hips") && Z > 10);
+	}
+
+	[Fact]
+	public void R9_TheBikeShowsItsRiderWheeliesAndKeepsBikeDistances ()
+	{
+		ToRace("Moto");
+		Assert.True(Shown("motociclista"));
+		Do("wait 0.6");
+		Assert.True(Shown("provaDoppioCl"));
+		Do("press GyroAccel", "wait 2");
+		float single = Car.Impennata;
+		Do("press GyroAccel 2", "wait 3");
+		Assert.True(single < 2 && Car.Impennata > 4.5f);
+		Assert.InRange(Car.transform.eulerAngles.x, 5, 30);
+		Assert.All(Object.FindObjectsOfType<CalneRio_TrafficCarAi>(), c => Assert.Equal(30, c.offsetDistAi));
+		Slot(0).transform.position = new Vector3(0.25f, 0.1f, Z - 10);
+		Do("wait 0.5");
+		Assert.True(Slot(0).transform.position.z > Z + 38);
+		Transform cam = GameObject.Find("Main Camera").transform;
+		Do("release GyroAccel", "tap CamerTst");
+		Assert.Equal(21.9f, cam.localEulerAngles.x, 3);
+		Assert.Equal(0.54f, cam.GetComponent<CameraSeguiDoppiaMod>().Ydist);
+		Do("wait 0.4", "tap CamerTst");
+		Assert.Equal(15.9f, cam.localEulerAngles.x, 3);
+		Assert.Equal(Z - 0.7f, GameObject.Find("cameraMoto").transform.position.z, 1);
+	}
+
+	[Fact]
+	public void R10_ThePauseMenu ()
+	{
+		ToRace("noLim");
+		Do("wait 8.5", "key escape", "wait 0.1");
+		Assert.True(Paused && Shown("nero") && AudioListener.volume == 0 && !Banner);
+		Assert.Equal(new[] { "Resume", "Control", "Garage", "Leaderboard", "Achievement", "Exit" },
+			new[] { "BtnResume", "BtnControll", "BtnGarage", "BtnLeadreb", "BtnAchievm", "BtnExit" }.Select(Text));
+		float z = Z;
+		Do("wait 1");
+		Assert.Equal(z, Z);
+		Do("tap BtnResume", "wait 0.1");
+		Assert.True(!Paused && !Shown("nero") && AudioListener.volume == 1 && Text("BtnResume") == string.Empty);
+		Do("wait 0.5", "tap Pause");
+		Assert.True(Paused);
+		Do("tap BtnLeadreb", "tap BtnAchievm", "tap BtnExit");
+		Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
+		Assert.Contains("Google Play: leaderboards shown", log.ToString());
+		Assert.Contains("Google Play: achievements shown", log.ToString());
+		Assert.Contains("Quit", log.ToString());
+		Do("tap BtnGarage");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(Paused);
+	}
+
+	[Fact]
+	public void R10_FocusPausesExceptForFourSecondsAfterAnInterstitial ()
+	{
+		ToRace("noLim");
+		Do("focus false");
+		Assert.True(Paused);
+		Do("tap BtnResume", "wait 0.5");
+		while (!log.ToString().Contains("Interstitial shown"))
+			Do("tilt 1", "wait 2", "tilt 0", "wait 2", "tap riavvia", "wait 1");
+		Do("wait 1", "focus false");
+		Assert.False(Paused);
+		Do("wait 3", "focus false");
+		Assert.True(Paused);
+	}
+
+	[Fact]
+	public void R11_MusicNeverRepeatsATrackAndTheNoteMutesIt ()
+	{
+		ToRace("noLim");
+		MusicaSottofondo music = Get<MusicaSottofondo>("musica");
+		Assert.True(music.canzone.isPlaying);
+		int last = music.scelta;
+		for (int i = 0; i < 8; i++)
+		{
+			music.RandomCanzone();
+			Do("wait 0.5");
+			Assert.NotEqual(last, music.scelta);
+			Assert.InRange(music.scelta, 1, 3);
+			last = music.scelta;
+		}
+		Do("tap note");
+		Assert.Equal(0, music.canzone.volume);
+		Assert.Same(Get<HudCar>("hud").noteoff, Get<GUITexture>("note").texture);
+		Do("wait 0.4", "tap note");
+		Assert.Equal(0.4f, music.canzone.volume);
+	}
+
+	[Fact]
+	public void R12_TheCameraFollowsAndSwitchesView ()
+	{
+		PlayerPrefs.SetInt("tipocontrollo", 1);
+		ToRace("noLim");
+		Do("wait 1");
+		Transform cam = GameObject.Find("Main Camera").transform;
+		Assert.Equal(Z - 2.1f, cam.position.z, 1);
+		Do("tap CamerTst");
+		Assert.Equal(FogMode.Exponential, RenderSettings.fogMode);
+		Assert.Equal(37.6f, cam.GetComponent<Camera>().fieldOfView);
+		Assert.Equal(0.5243748f, GameObject.Find("sterzoX2da").transform.localPosition.z);
+		Do("wait 0.4", "tap CamerTst");
+		Assert.Equal(FogMode.Linear, RenderSettings.fogMode);
+		Assert.Equal(30, cam.GetComponent<Camera>().fieldOfView);
+		Assert.Equal(0.6719516f, GameObject.Find("sterzoX2da").transform.localPosition.z);
+	}
+
+	[Fact]
+	public void R13_TheBannerCycles ()
+	{
+		ToRace("noLim");
+		Do("wait 7.6");
+		Assert.False(Banner);
+		Do("wait 0.2");
+		Assert.True(Banner);
+		Do("wait 14.8");
+		Assert.True(Banner);
+		Do("wait 0.2");
+		Assert.False(Banner);
+		Do("wait 15");
+		Assert.True(Banner);
+		Do("tilt 1", "wait 2.5");
+		Assert.False(Banner);
+	}
+
+	[Fact]
+	public void R14_TheGuardRailSparksScrapesAndSlowsTheCar ()
+	{
+		ToRace("noLim");
+		Do("wait 0.5", "tilt 0.3", "wait 0.8", "tilt -0.3", "wait 0.2", "tilt 0", "wait 0.3");
+		Assert.True(Get<ParticleSystem>("ParticleDestr").isPlaying);
+		Assert.Contains(Object.FindObjectsOfType<CntrScintilGuardR>(), r => r.struscio.isPlaying);
+		Assert.True(Speed < Car.AccZ);
+		Do("tilt -0.3", "wait 0.3", "tilt 0", "wait 0.1");
+		Assert.False(Get<ParticleSystem>("ParticleDestr").isPlaying);
+		Assert.Equal(Car.AccZ, Speed);
+	}
+
+	[Fact]
+	public void R15_SkyShadowsAndExtraCamerasFollowThePlayer ()
+	{
+		ToRace("noLim");
+		Do("press GyroAccel", "wait 3");
+		Assert.Equal(Z, GameObject.Find("cielo").transform.position.z, 1);
+		Assert.Equal(GameObject.Find("coupeNer").transform.position.z, GameObject.Find("ombra").transform.position.z, 1);
+		Assert.Equal(X - 0.25f, GameObject.Find("ombra").transform.position.x, 1);
+		Assert.Equal(Z, GameObject.Find("ombraAuto").transform.position.z, 1);
+		Assert.Equal(Z - 1, GameObject.Find("cameraAlto").transform.position.z, 1);
+	}
 }
