@@ -213,7 +213,7 @@ public static class Host
 		Tex("sterzoX2da", 0.2f, 0.25f, 0.3f, 0.4f, tag: "sterzoX2da");
 		Tex("nero", 0.5f, 0.5f, 1, 1, tag: "nero");
 
-		HudCar hud = Obj("hud").AddComponent<HudCar>();
+		HudCar hud = Obj("hudCarObj").AddComponent<HudCar>();
 		hud.textureComboX = Tex("textureComboX", -0.17f, 0.6f);
 		hud.textComboX = Text("textComboX", -0.32f, 0.6f, "Combo!");
 		hud.note = Tex("note", 0.95f, 0.9f);
@@ -227,16 +227,16 @@ public static class Host
 		hud.BtnLeadreb = Text("BtnLeadreb", 0.5f, 0.4f);
 		hud.BtnAchievm = Text("BtnAchievm", 0.5f, 0.25f);
 		hud.BtnExit = Text("BtnExit", 0.5f, 0.1f);
-		hud.musicGest = Obj("musica").AddComponent<MusicaSottofondo>();
+		hud.musicGest = Obj("musicGest").AddComponent<MusicaSottofondo>();
 		hud.musicGest.canzone1 = hud.musicGest.gameObject.AddComponent<AudioSource>();
 		hud.musicGest.canzone2 = hud.musicGest.gameObject.AddComponent<AudioSource>();
 		hud.musicGest.canzone3 = hud.musicGest.gameObject.AddComponent<AudioSource>();
 
-		MostraPubblicita pub = Obj("pubblicita", "pubblic").AddComponent<MostraPubblicita>();
+		MostraPubblicita pub = Obj("pubblic", "pubblic").AddComponent<MostraPubblicita>();
 		pub.bannerLead = pub.gameObject.AddComponent<AndroidAdMobBanner>();
 		pub.bannerInterst = pub.gameObject.AddComponent<AndroidAdMobBannerInterstitial>();
 
-		GestoreRisultato ris = Obj("risultato", "GestorRisulta").AddComponent<GestoreRisultato>();
+		GestoreRisultato ris = Obj("GestorRisulta", "GestorRisulta").AddComponent<GestoreRisultato>();
 		ris.rettangoloCalcolo = Tex("rettangoloCalcolo", 0.5f, 0.55f, 0.6f, 0.5f).gameObject;
 		ris.logoSoldi = Tex("logoSoldi", 0.25f, 0.75f).gameObject;
 		ris.riavvia = Button("riavvia", 0.5f, 0.2f);
@@ -256,7 +256,7 @@ public static class Host
 		GUIText punti = Text("PuntiComboUI", 0.1f, 0.75f), speed = Text("VelocUI", 0.1f, 0.85f), maxSpeed = Text("VelocRecUI", 0.3f, 0.95f);
 		if (level == 3) Text("timer", 0.5f, 0.95f, tag: "timer");
 
-		CalnerioGestoreCar road = Obj("strade", "AgoTrafficGest").AddComponent<CalnerioGestoreCar>();
+		CalnerioGestoreCar road = Obj("AgoTrafficGest", "AgoTrafficGest").AddComponent<CalnerioGestoreCar>();
 		road.levelStartPoint = Obj("levelStartPoint", z: -3).transform;
 		GameObject segment = Obj("strada");
 		foreach (float side in new[] { -1.15f, 1.15f })
@@ -271,7 +271,7 @@ public static class Host
 		road.obstaclesPreloadCount = 4;
 		road.textureSt = new[] { new Texture(), new Texture(), new Texture() };
 
-		Ago_GestTrafficoTutteAi traffic = Obj("traffico", "GestoreTutte").AddComponent<Ago_GestTrafficoTutteAi>();
+		Ago_GestTrafficoTutteAi traffic = Obj("GestoreTutte", "GestoreTutte").AddComponent<Ago_GestTrafficoTutteAi>();
 		traffic.quantecar = 3;
 		traffic.level = new List<Object>();
 		traffic.GiocoMoto = moto;

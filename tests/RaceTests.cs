@@ -10,9 +10,9 @@ public class RaceTests : Play
 	static float Z { get { return Car.transform.position.z; } }
 	static float Score { get { return float.Parse(Text("ScoreUI").Substring(7)); } }
 	static bool Paused { get { return Time.timeScale == 0; } }
-	static Ago_GestTrafficoTutteAi Traffic { get { return Get<Ago_GestTrafficoTutteAi>("traffico"); } }
+	static Ago_GestTrafficoTutteAi Traffic { get { return Get<Ago_GestTrafficoTutteAi>("GestoreTutte"); } }
 	static CalneRio_TrafficCarAi Slot (int i) { return (Traffic.level[i] as GameObject).GetComponent<CalneRio_TrafficCarAi>(); }
-	static bool Banner { get { return Get<AndroidAdMobBanner>("pubblicita").shown; } }
+	static bool Banner { get { return Get<AndroidAdMobBanner>("pubblic").shown; } }
 
 	/// <summary>Puts a traffic car in slot i, dx and dz from the player, through the traffic manager.</summary>
 	static void Place (int slot, float dx, float dz, int lane, float speed) { Traffic.cancelCar(slot, X + dx, Z + dz, lane, speed); }
@@ -371,7 +371,7 @@ public class RaceTests : Play
 	public void R11_MusicNeverRepeatsATrackAndTheNoteMutesIt ()
 	{
 		ToRace("noLim");
-		MusicaSottofondo music = Get<MusicaSottofondo>("musica");
+		MusicaSottofondo music = Get<MusicaSottofondo>("musicGest");
 		Assert.True(music.canzone.isPlaying);
 		int last = music.scelta;
 		for (int i = 0; i < 8; i++)
@@ -384,7 +384,7 @@ public class RaceTests : Play
 		}
 		Do("tap note");
 		Assert.Equal(0, music.canzone.volume);
-		Assert.Same(Get<HudCar>("hud").noteoff, Get<GUITexture>("note").texture);
+		Assert.Same(Get<HudCar>("hudCarObj").noteoff, Get<GUITexture>("note").texture);
 		Do("wait 0.4", "tap note");
 		Assert.Equal(0.4f, music.canzone.volume);
 	}
