@@ -37,7 +37,7 @@ public static class Host
 		}
 	}
 
-	public static void Wait (float seconds)
+	static void Wait (float seconds)
 	{
 		for (int i = 0; i < Math.Round(seconds / Engine.frameTime); i++) Engine.Frame();
 	}
