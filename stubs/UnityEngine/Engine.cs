@@ -37,8 +37,7 @@ namespace UnityEngine
 		/// <summary>A clean state: no scene, time 0, empty PlayerPrefs, no input, Random seeded with 0.</summary>
 		public static void Reset ()
 		{
-			foreach (GameObject g in objects.ToList()) Remove(g);
-			invokes.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
+			Clear();
 			clock = 0; Time.time = 0; Time.timeScale = 1; levelToLoad = -1;
 			AudioListener.volume = 1;
 			Input.touches.Clear(); Input.acceleration = Vector3.zero;
@@ -97,8 +96,7 @@ namespace UnityEngine
 
 		static void Load (int level)
 		{
-			foreach (GameObject g in objects.ToList()) Remove(g);
-			invokes.Clear(); routines.Clear(); touching.Clear();
+			Clear();
 			levelToLoad = -1;
 			Application.loadedLevel = level;
 			building = true;
@@ -106,6 +104,13 @@ namespace UnityEngine
 			building = false;
 			Console.WriteLine("Loaded level " + level);
 			foreach (GameObject g in objects.ToList()) Awaken(g);
+		}
+
+		/// <summary>Every object goes, prefabs too, with what was pending for them.</summary>
+		static void Clear ()
+		{
+			foreach (GameObject g in objects.ToList()) Remove(g);
+			invokes.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
 		}
 
 		internal static void Created (GameObject g)
