@@ -848,10 +848,14 @@ public class TrafficCarController : MonoBehaviour {
 		// defaults) it is double the base value in MaxSterzBkup.
 		MaxSterz=MaxSterzBkup+((MaxSterzBkup*velocita)/((AltaVelocita*2)));
 		
-		// Leaving the road band of |x| > 1.1 counts as a crash in every mode; Botto guards itself,
-		// so calling it every physics step afterwards does nothing more.
+		// Leaving the road band of |x| > 1.1 is a crash, chosen by mode as a traffic hit is; Botto
+		// guards itself, Botto2Minuti does not, so FattoBotto keeps it to one call a crash.
 		if (transform.position.x>1.1f || transform.position.x<-1.1f) {
-			Botto();
+			if (Modalit2Minut==false){
+				Botto();
+			} else if (FattoBotto==false && finitoTempo==false){
+				Botto2Minuti();
+			}
 		}
 		
 		if (Modalit2Minut==true){
