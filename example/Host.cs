@@ -32,7 +32,7 @@ public static class Host
 			case "focus": Engine.Focus(bool.Parse(w[1])); break;
 			case "wait": Wait(Number(w[1])); break;
 			case "show": Show(); break;
-			case "where": Console.WriteLine(w[1] + " at " + GameObject.Find(w[1])?.transform.position); break;
+			case "where": string name = string.Join(" ", w.Skip(1)); Console.WriteLine(name + " at " + GameObject.Find(name)?.transform.position); break;
 			default: Console.WriteLine("unknown command: " + line); break;
 		}
 	}
@@ -210,7 +210,6 @@ public static class Host
 		Ago_joystickC wheel = Button("SterzoAn", 0.2f, 0.25f, w: 0.3f, h: 0.4f);
 		Ago_joystickC accelAn = Button("GyroAccelAn", 0.9f, 0.15f, h: 0.25f), frenAn = Button("GyroFrenoAn", 0.75f, 0.15f, h: 0.25f);
 		Ago_joystickC left = Button("NoGyroSx", 0.1f, 0.15f, h: 0.25f), right = Button("NoGyroDx", 0.25f, 0.15f, h: 0.25f);
-		Tex("sterzoX2da", 0.2f, 0.25f, 0.3f, 0.4f, tag: "sterzoX2da");
 		Tex("nero", 0.5f, 0.5f, 1, 1, tag: "nero");
 
 		HudCar hud = Obj("hudCarObj").AddComponent<HudCar>();
@@ -316,6 +315,7 @@ public static class Host
 
 		GameObject cam = Obj("Main Camera", "MainCamera");
 		cam.AddComponent<Camera>().fieldOfView = 30;
+		Obj("sterzoX2da", "sterzoX2da", cam, -0.1807437f, -0.1052203f, 0.6719516f);
 		CameraSeguiDoppiaMod follow = cam.AddComponent<CameraSeguiDoppiaMod>();
 		follow.Ydist = 1.3f;
 		follow.Zdist = 2.1f;

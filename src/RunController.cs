@@ -60,7 +60,7 @@ public class RunController : MonoBehaviour
 
 	public bool play, gameOver;
 
-	//the engine gives no gravity: the runner falls by itself
+	//the runner's Rigidbody is kinematic, so it moves and falls by itself
 	private const float gravity = 20f;
 	private float startX, startY;
 	private float verticalSpeed;

@@ -256,6 +256,7 @@ public class RaceTests : Play
 		Do("wait 2");
 		Assert.True(Shown("RestartScrObj"));
 		Do("tap riavvia", "wait 0.1");
+		Assert.False(Car.stostrusciando);
 		Assert.Equal(string.Empty, Text("YourScoreis"));
 		Assert.False(Shown("riavvia"));
 		Assert.Equal(0.25f, X, 2);
@@ -410,6 +411,7 @@ public class RaceTests : Play
 		Assert.Equal(FogMode.Linear, RenderSettings.fogMode);
 		Assert.Equal(30, cam.GetComponent<Camera>().fieldOfView);
 		Assert.Equal(0.6719516f, GameObject.Find("sterzoX2da").transform.localPosition.z);
+		Assert.Equal(cam.position.z + 0.6719516f, GameObject.Find("sterzoX2da").transform.position.z, 3);
 	}
 
 	[Fact]

@@ -28,11 +28,5 @@ public class AndroidAdMobBanner : MonoBehaviour
 
 public class AndroidAdMobBannerInterstitial : MonoBehaviour
 {
-	public int shows;
-
-	public void ShowBanner ()
-	{
-		shows++;
-		Console.WriteLine("Interstitial shown");
-	}
+	public void ShowBanner () { Console.WriteLine("Interstitial shown"); }
 }

@@ -174,18 +174,17 @@ namespace UnityEngine
 		public int fontSize;
 	}
 
-	/// <summary>Drawn over the box of viewport size localScale centred at its position, widened by pixelInset.</summary>
+	/// <summary>Drawn over the box of viewport size localScale centred at its position.</summary>
 	public class GUITexture : Behaviour
 	{
 		public Color color = Color.grey;
 		public Texture texture;
-		public Rect pixelInset;
 
 		public Rect GetScreenRect ()
 		{
 			Vector3 p = transform.position, s = transform.localScale;
 			float w = s.x * Screen.width, h = s.y * Screen.height;
-			return new Rect(p.x * Screen.width - w / 2 + pixelInset.x, p.y * Screen.height - h / 2 + pixelInset.y, w + pixelInset.width, h + pixelInset.height);
+			return new Rect(p.x * Screen.width - w / 2, p.y * Screen.height - h / 2, w, h);
 		}
 
 		public bool HitTest (Vector2 screenPosition) { return GetScreenRect().Contains(screenPosition); }

@@ -19,6 +19,7 @@ namespace UnityEngine
 		static List<Routine> routines = new List<Routine>();
 		static List<Object> doomed = new List<Object>();
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
+		static HashSet<(BoxCollider, BoxCollider)> colliding = new HashSet<(BoxCollider, BoxCollider)>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static Action<int> loader;
 		static bool building;
@@ -38,7 +39,7 @@ namespace UnityEngine
 		public static void Reset ()
 		{
 			Clear();
-			clock = 0; Time.time = 0; Time.timeScale = 1; levelToLoad = -1;
+			clock = 0; Time.timeScale = 1; levelToLoad = -1;
 			AudioListener.volume = 1;
 			Input.touches.Clear(); Input.acceleration = Vector3.zero;
 			PlayerPrefs.DeleteAll();
@@ -62,7 +63,6 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = frameTime * Time.timeScale;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
 			bool started;
 			do
 			{
@@ -110,7 +110,7 @@ namespace UnityEngine
 		static void Clear ()
 		{
 			foreach (GameObject g in objects.ToList()) Remove(g);
-			invokes.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
+			invokes.Clear(); routines.Clear(); doomed.Clear(); touching.Clear(); colliding.Clear();
 		}
 
 		internal static void Created (GameObject g)
@@ -249,15 +249,17 @@ namespace UnityEngine
 			touching = now;
 		}
 
-		static void Contact (Collider a, Collider b, bool enter)
+		/// <summary>A contact that began as a collision ends as one, whatever became of its boxes since.</summary>
+		static void Contact (BoxCollider a, BoxCollider b, bool enter)
 		{
-			if (a.isTrigger || b.isTrigger)
+			if (enter ? a.isTrigger || b.isTrigger : !colliding.Remove((a, b)))
 			{
 				if (!enter) return;
 				Send(a.gameObject, "OnTriggerEnter", b);
 				Send(b.gameObject, "OnTriggerEnter", a);
 				return;
 			}
+			if (enter) colliding.Add((a, b));
 			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
 			Send(a.gameObject, message, new Collision { gameObject = b.gameObject });
 			Send(b.gameObject, message, new Collision { gameObject = a.gameObject });

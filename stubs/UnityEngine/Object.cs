@@ -72,8 +72,8 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public override string name { get { return gameObject.name; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
 		public Component GetComponent (string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T> () { return gameObject.GetComponents<T>(); }
@@ -93,7 +93,6 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time) { Engine.Schedule(this, methodName, time, -1); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Engine.Schedule(this, methodName, time, repeatRate); }
-		public void CancelInvoke () { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 		public Coroutine StartCoroutine (IEnumerator routine) { Engine.Step(new Engine.Routine { owner = this, body = routine }); return new Coroutine(); }
 		public Coroutine StartCoroutine (string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName)); }
@@ -132,11 +131,7 @@ namespace UnityEngine
 			set { localEulerAngles = parentTransform is null ? value : value - parentTransform.eulerAngles; }
 		}
 
-		public Quaternion rotation
-		{
-			get { return new Quaternion { eulerAngles = eulerAngles }; }
-			set { eulerAngles = value.eulerAngles; }
-		}
+		public Quaternion rotation { get { return new Quaternion { eulerAngles = eulerAngles }; } }
 
 		/// <summary>Setting it keeps the local position.</summary>
 		public Transform parent

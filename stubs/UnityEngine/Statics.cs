@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime;
 		public static float timeScale = 1;
-		public static float time;
 	}
 
 	public enum TouchPhase { Began, Stationary }

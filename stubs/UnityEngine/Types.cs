@@ -52,7 +52,6 @@ namespace UnityEngine
 		public static bool operator != (Color p, Color q) { return !(p == q); }
 		public override bool Equals (object o) { return o is Color c && c == this; }
 		public override int GetHashCode () { return HashCode.Combine(r, g, b, a); }
-		public override string ToString () { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public struct Rect
