@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -27,15 +30,36 @@ public class MenuTests : Play
 		}
 	}
 
-	[Fact]
-	public void M3_TheBikeLoadsOnceThenOpensItsStorePage ()
+	/// <summary>A launch of the example host as a user starts it, on the save in that application-data folder.</summary>
+	static string Launch (string appData, string commands)
 	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "example.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.Environment["XDG_CONFIG_HOME"] = appData;
+		using Process host = Process.Start(start);
+		host.StandardInput.Write(commands);
+		host.StandardInput.Close();
+		string output = host.StandardOutput.ReadToEnd();
+		host.WaitForExit();
+		return output;
+	}
+
+	[Fact]
+	public void M3_TheBikeLoadsOnceThenOpensItsStorePageInThatLaunchAndTheNext ()
+	{
+		const string store = "OpenURL https://play.google.com/store/apps/details?id=com.JalriNia.TRAFFICbike";
 		ToRace("Moto");
 		Assert.Equal(4, Application.loadedLevel);
 		ToRace("Moto");
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.JalriNia.TRAFFICbike", log.ToString());
+		Assert.Contains(store, log.ToString());
 		Assert.Equal(2, PlayerPrefs.GetInt("ultimeMoto"));
+		string appData = Directory.CreateTempSubdirectory().FullName, commands = "wait 3\ntap Starter\nwait 1\ntap Moto\nwait 0.5\nshow\n";
+		Assert.Contains("Loaded level 4", Launch(appData, commands));
+		string relaunch = Launch(appData, commands);
+		Assert.Contains(store, relaunch);
+		Assert.DoesNotContain("Loaded level 4", relaunch);
+		Assert.Contains("scene 1", relaunch);
+		Directory.Delete(appData, true);
 	}
 
 	[Fact]

@@ -365,8 +365,9 @@ public class RaceTests : Play
 		Do("focus false");
 		Assert.True(Paused);
 		Do("tap BtnResume", "wait 0.5");
-		while (!log.ToString().Contains("Interstitial shown"))
+		for (int i = 0; i < 20 && !log.ToString().Contains("Interstitial shown"); i++)
 			Do("tilt 1", "wait 2", "tilt 0", "wait 2", "tap riavvia", "wait 1");
+		Assert.Contains("Interstitial shown", log.ToString());
 		Do("wait 1", "focus false");
 		Assert.False(Paused);
 		Do("wait 3", "focus false");

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -35,14 +36,14 @@ namespace UnityEngine
 			Load(level);
 		}
 
-		/// <summary>A clean state: no scene, time 0, empty PlayerPrefs, no input, Random seeded with 0.</summary>
+		/// <summary>A clean state: no scene, time 0, PlayerPrefs in an empty file of their own, no input, Random seeded with 0.</summary>
 		public static void Reset ()
 		{
 			Clear();
 			clock = 0; Time.timeScale = 1; levelToLoad = -1;
 			AudioListener.volume = 1;
 			Input.touches.Clear(); Input.acceleration = Vector3.zero;
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.Open(Path.GetTempFileName());
 			Random.seed = 0;
 		}
 

@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine: time, input, screen, immediate GUI, saved settings, scenes and random numbers.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -58,18 +61,45 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Kept in memory for the run.</summary>
+	/// <summary>
+	/// Kept as the player keeps them on a device, from one launch to the next: in one file in the
+	/// user's application-data folder, read at first use and written whenever a value is set.
+	/// Deleting the file makes a new install.
+	/// </summary>
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> values = new Dictionary<string, object>();
+		static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "racing-game", "PlayerPrefs.json");
+		static Dictionary<string, string> values;
 
-		public static int GetInt (string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
-		public static float GetFloat (string key) { return values.TryGetValue(key, out object v) && v is float f ? f : 0; }
-		public static string GetString (string key) { return values.TryGetValue(key, out object v) && v is string s ? s : string.Empty; }
-		public static void SetInt (string key, int value) { values[key] = value; }
-		public static void SetFloat (string key, float value) { values[key] = value; }
-		public static void SetString (string key, string value) { values[key] = value; }
-		public static void DeleteAll () { values.Clear(); }
+		/// <summary>Engine.Reset points them at a file of its own.</summary>
+		internal static void Open (string path) { file = path; values = null; }
+
+		public static int GetInt (string key) { return Get(key, 'i') is string v ? int.Parse(v, CultureInfo.InvariantCulture) : 0; }
+		public static float GetFloat (string key) { return Get(key, 'f') is string v ? float.Parse(v, CultureInfo.InvariantCulture) : 0; }
+		public static string GetString (string key) { return Get(key, 's') ?? string.Empty; }
+		public static void SetInt (string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
+		public static void SetFloat (string key, float value) { Set(key, 'f', value.ToString(CultureInfo.InvariantCulture)); }
+		public static void SetString (string key, string value) { Set(key, 's', value); }
+
+		/// <summary>Each value is kept behind its type's letter; one of another type reads as missing.</summary>
+		static string Get (string key, char type)
+		{
+			return Load().TryGetValue(key, out string v) && v[0] == type ? v.Substring(1) : null;
+		}
+
+		static void Set (string key, char type, string value)
+		{
+			Load()[key] = type + value;
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllText(file, JsonSerializer.Serialize(values));
+		}
+
+		static Dictionary<string, string> Load ()
+		{
+			string saved = values == null && File.Exists(file) ? File.ReadAllText(file) : string.Empty;
+			if (saved.Length > 0) values = JsonSerializer.Deserialize<Dictionary<string, string>>(saved);
+			return values ?? (values = new Dictionary<string, string>());
+		}
 	}
 
 	public static class Application
