@@ -253,17 +253,17 @@ namespace UnityEngine
 		/// <summary>A contact that began as a collision ends as one, whatever became of its boxes since.</summary>
 		static void Contact (BoxCollider a, BoxCollider b, bool enter)
 		{
-			if (enter ? a.isTrigger || b.isTrigger : !colliding.Remove((a, b)))
+			if (enter ? !a.isTrigger && !b.isTrigger && colliding.Add((a, b)) : colliding.Remove((a, b)))
 			{
-				if (!enter) return;
+				string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
+				Send(a.gameObject, message, new Collision { gameObject = b.gameObject });
+				Send(b.gameObject, message, new Collision { gameObject = a.gameObject });
+			}
+			else if (enter)
+			{
 				Send(a.gameObject, "OnTriggerEnter", b);
 				Send(b.gameObject, "OnTriggerEnter", a);
-				return;
 			}
-			if (enter) colliding.Add((a, b));
-			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
-			Send(a.gameObject, message, new Collision { gameObject = b.gameObject });
-			Send(b.gameObject, message, new Collision { gameObject = a.gameObject });
 		}
 	}
 }

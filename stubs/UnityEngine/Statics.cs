@@ -96,9 +96,9 @@ namespace UnityEngine
 
 		static Dictionary<string, string> Load ()
 		{
-			string saved = values == null && File.Exists(file) ? File.ReadAllText(file) : string.Empty;
-			if (saved.Length > 0) values = JsonSerializer.Deserialize<Dictionary<string, string>>(saved);
-			return values ?? (values = new Dictionary<string, string>());
+			if (values != null) return values;
+			string saved = File.Exists(file) ? File.ReadAllText(file) : string.Empty;
+			return values = saved.Length > 0 ? JsonSerializer.Deserialize<Dictionary<string, string>>(saved) : new Dictionary<string, string>();
 		}
 	}
 
