@@ -141,6 +141,8 @@ public class Ago_GestTrafficoTutteAi : MonoBehaviour {
 	public void addCar (int numCanc, float spawnX, float spawnZ, int numCorsia, float velocita)
 	{
 		
+		// The slot's old prefab is free again, so only the other slots' prefabs are excluded.
+		numeroPref[numCanc] = 100;
 		numeroPref[numCanc] = trovaNumeroUnic();
 		
 		level[numCanc] = Instantiate(TutteCarPrefab[numeroPref [numCanc]], new Vector3(spawnX, 0.1f, spawnZ), Quaternion.identity );
