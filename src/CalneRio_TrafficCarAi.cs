@@ -358,6 +358,8 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 						if(hit.collider.gameObject.GetComponent("CalneRio_TrafficCarAi") != null)
 						{
 
+							// A new overtake replaces the last one's blinking and its pending switch-off.
+							CancelInvoke("accendiFreccia"); CancelInvoke("levafrecciaF");
 							levafreccia = true; accendiFreccia();
 							NumeroCorsia = NumeroCorsia + 1;
 							if (NumeroCorsia > 4) NumeroCorsia = 4; // sicurezza

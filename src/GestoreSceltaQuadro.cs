@@ -180,10 +180,11 @@ public class GestoreSceltaQuadro : MonoBehaviour {
 		
 		if (Achievem.tapCount>0 && !nonCambiato) {
 			
-			// When not connected the tap only starts sign-in and leaves the lock off, so it may
-			// fire again on the next frames.
+			// When not connected the tap only starts sign-in, under the same 0.3 second lock.
 			if (GooglePlayConnection.state!=GPConnectionState.STATE_CONNECTED) {
 				
+				nonCambiato=true;
+				Invoke("nonCambiatoRit",0.3f);
 				gestAchiev.connetti();
 				
 			}else {
@@ -200,6 +201,8 @@ public class GestoreSceltaQuadro : MonoBehaviour {
 			
 			if (GooglePlayConnection.state!=GPConnectionState.STATE_CONNECTED) {
 				
+				nonCambiato=true;
+				Invoke("nonCambiatoRit",0.3f);
 				gestAchiev.connetti();
 				
 			}else {

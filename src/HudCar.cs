@@ -454,7 +454,7 @@ public class HudCar : MonoBehaviour {
 				else {
 					
 					CamDiv=false;
-				cameraIst.transform.localEulerAngles=new Vector3(16f,0,0);
+				cameraIst.transform.localEulerAngles=new Vector3(15.9f,0,0);
 					camContrMio.attaccaMotSogget ();
 		
 					

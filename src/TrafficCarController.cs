@@ -930,9 +930,7 @@ public class TrafficCarController : MonoBehaviour {
 					sterzoX2d.transform.localEulerAngles=new Vector3(sterzoX2d.transform.localEulerAngles.x,sterzoX2d.transform.localEulerAngles.y,AccX*60);
 					
 				if(SonoMoto==true){
-					// In this mode the brake check reads GyroFreno, the tilt mode's button, not
-					// GyroFrenoAn.
-					if(GyroAccelAn.tapCount>1 && GyroFreno.tapCount<1){
+					if(GyroAccelAn.tapCount>1 && GyroFrenoAn.tapCount<1){
 						Impennata=Impennata+(6-Impennata)*Time.deltaTime*0.5f;
 						AccellFreno+=QuantoAccell/((velocita*velocita)*0.5f);
 						
@@ -941,7 +939,7 @@ public class TrafficCarController : MonoBehaviour {
 					}
 				}		
 					
-				if(GyroAccelAn.tapCount>0 && velocita<MaxVelo && GyroFreno.tapCount<1) {
+				if(GyroAccelAn.tapCount>0 && velocita<MaxVelo && GyroFrenoAn.tapCount<1) {
 					AccellFreno+=QuantoAccell/(velocita*velocita)*1.5f;
 					xxx--;
 				}
@@ -975,7 +973,7 @@ public class TrafficCarController : MonoBehaviour {
 				
 				if (cambioAttivo==false){
 				if(SonoMoto==true){
-					if(GyroAccelAn.tapCount>1 && GyroFreno.tapCount<1){
+					if(GyroAccelAn.tapCount>1 && GyroFrenoAn.tapCount<1){
 						Impennata=Impennata+(6-Impennata)*Time.deltaTime*0.5f;
 						AccellFreno+=QuantoAccell/((velocita*velocita)*0.5f);
 						
@@ -984,7 +982,7 @@ public class TrafficCarController : MonoBehaviour {
 					}
 				}	
 					
-				if(GyroAccelAn.tapCount>0 && velocita<MaxVelo && GyroFreno.tapCount<1) {
+				if(GyroAccelAn.tapCount>0 && velocita<MaxVelo && GyroFrenoAn.tapCount<1) {
 					AccellFreno+=QuantoAccell/(velocita*velocita)*1.5f;
 					xxx--;
 				}
@@ -1032,9 +1030,9 @@ public class TrafficCarController : MonoBehaviour {
 				}
 			}
 			
-			// This brake check runs after the shift override and in every control mode, so holding
-			// GyroFreno can slow the car even during a gear change.
-			if(GyroFreno.tapCount>0 && velocita>MinVelo) {
+			// This brake check runs only during a gear change, after the shift override, so holding
+			// GyroFreno still slows the car then.
+			if(cambioAttivo==true && GyroFreno.tapCount>0 && velocita>MinVelo) {
 					AccellFreno-=(QuantoFreno)/(2);
 					AccZ=velocita+AccellFreno*Time.deltaTime;
 				} 
