@@ -128,7 +128,9 @@ public class RaceTests : Play
 		Assert.InRange(Slot(0).transform.position.z - Z, 11, 40);
 		// As many prefabs as slots: each replacement takes back its own slot's prefab.
 		Traffic.TutteCarPrefab.RemoveRange(3, 2);
-		Assert.True(System.Threading.Tasks.Task.Run(() => { for (int i = 0; i < 4; i++) Place(i % 3, 0, 20 + 5 * i, i % 3 + 1, 3); }).Wait(5000));
+		System.Threading.Thread replacing = new System.Threading.Thread(() => { for (int i = 0; i < 4; i++) Place(i % 3, 0, 20 + 5 * i, i % 3 + 1, 3); }) { IsBackground = true };
+		replacing.Start();
+		Assert.True(replacing.Join(5000));
 		Assert.Equal(3, Traffic.numeroPref.Distinct().Count());
 	}
 
