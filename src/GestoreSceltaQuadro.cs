@@ -180,36 +180,32 @@ public class GestoreSceltaQuadro : MonoBehaviour {
 		
 		if (Achievem.tapCount>0 && !nonCambiato) {
 			
-			// When not connected the tap only starts sign-in, under the same 0.3 second lock.
+			nonCambiato=true;
+			
+			Invoke("nonCambiatoRit",0.3f);
+			
+			// When not connected the tap only starts sign-in.
 			if (GooglePlayConnection.state!=GPConnectionState.STATE_CONNECTED) {
 				
-				nonCambiato=true;
-				Invoke("nonCambiatoRit",0.3f);
 				gestAchiev.connetti();
 				
 			}else {
 				
-				nonCambiato=true;
-			
-				Invoke("nonCambiatoRit",0.3f);
-			
 				gestAchiev.vediAchiev();
 			}
 		}
 		
 		if (Leaderb.tapCount>0 && !nonCambiato) {
 			
+			nonCambiato=true;
+			
+			Invoke("nonCambiatoRit",0.3f);
+			
 			if (GooglePlayConnection.state!=GPConnectionState.STATE_CONNECTED) {
 				
-				nonCambiato=true;
-				Invoke("nonCambiatoRit",0.3f);
 				gestAchiev.connetti();
 				
 			}else {
-			
-				nonCambiato=true;
-			
-				Invoke("nonCambiatoRit",0.3f);
 			
 				gestAchiev.vediLeaderb();
 			}
