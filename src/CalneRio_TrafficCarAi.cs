@@ -54,7 +54,7 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 	private bool StoSorpassando;
 	private bool levafreccia;
 	public GameObject luceFreccia;
-	private int aa;
+	private int contaLampeggi;
 
 	/// <summary>
 	/// Stops the car for 0.8 seconds; while FattoBotto is set FixedUpdate2 holds velocity at zero.
@@ -291,9 +291,9 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 	{
 		if (levafreccia == true)
 		{
-			aa++;
+			contaLampeggi++;
 			Invoke ("accendiFreccia", 0.3f);
-			if ( aa%2 != 0 ) luceFreccia.SetActive(true);
+			if ( contaLampeggi%2 != 0 ) luceFreccia.SetActive(true);
 			else luceFreccia.SetActive(false);
 		}
 		else luceFreccia.SetActive(false);
@@ -321,13 +321,13 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 				if (!respawna )
 				{
 
-					float m = Player.position.z;
-					float t = transform.position.z;
+					float zGiocatore = Player.position.z;
+					float zAuto = transform.position.z;
 				
 					// Behind the player by more than minDistCancDiet, or ahead by more than
 					// minDistCancAvan, means out of play.
-					if ( m - t > minDistCancDiet ) respawna = true;
-					if ( m - t < -minDistCancAvan ) 
+					if ( zGiocatore - zAuto > minDistCancDiet ) respawna = true;
+					if ( zGiocatore - zAuto < -minDistCancAvan ) 
 					{
 
 						respawna = true;

@@ -65,8 +65,8 @@ public class CalnerioGestoreCar : MonoBehaviour {
 			float PosZ = Random.Range(0.3f, 0.3f);
 
 			int temp1 = Random.Range(0,2);
-			int tempa = Random.Range(0,20);
-			if (tempa % 2 == 1) PosX = Random.Range(1.8f, 2.2f);
+			int latoCaso = Random.Range(0,20);
+			if (latoCaso % 2 == 1) PosX = Random.Range(1.8f, 2.2f);
 			else PosX = Random.Range(-1.8f, -2.2f);
 			
 			// Each obstacle has a mirrored partner on the other side at -PosX.
@@ -92,10 +92,10 @@ public class CalnerioGestoreCar : MonoBehaviour {
 				// Road textures stay the same near the start and only vary after z 15.
 				if (Player.position.z > 15.0f)
 				{
-					int ss = Random.Range(0,3);
+					int numTexture = Random.Range(0,3);
 					// Child index 2 must exist on the road prefab, and textureSt needs at least 3
 					// entries.
-					level[i].GetChild(2).renderer.material.mainTexture = textureSt[ss];
+					level[i].GetChild(2).renderer.material.mainTexture = textureSt[numTexture];
 				}
 				nextDistance += distanceInterval;
 			}
@@ -112,8 +112,8 @@ public class CalnerioGestoreCar : MonoBehaviour {
 
 				int temp1 = Random.Range(0,2);
 
-				int tempa = Random.Range(0,20);
-				if (tempa % 2 == 1) PosX = Random.Range(1.8f, 2.2f);
+				int latoCaso = Random.Range(0,20);
+				if (latoCaso % 2 == 1) PosX = Random.Range(1.8f, 2.2f);
 				else PosX = Random.Range(-1.8f, -2.2f);
 
 				Destroy ( Obstac [i].gameObject );
@@ -160,15 +160,15 @@ public class CalnerioGestoreCar : MonoBehaviour {
 			// Offsets the obstacle from -1.8 to 0.3 units along z around its slot.
 			float PosZ = Random.Range(-0.6f, 0.1f);
 
-			int darette = Random.Range(0,2);
-			int tempa = Random.Range(0,20);
-			if (tempa % 2 == 1) PosX = Random.Range(1.8f, 2.2f);
+			int numOstacolo = Random.Range(0,2);
+			int latoCaso = Random.Range(0,20);
+			if (latoCaso % 2 == 1) PosX = Random.Range(1.8f, 2.2f);
 			else PosX = Random.Range(-1.8f, -2.2f);
 		
 
 			// Only the first two prefabs are used for the first placement.
-			Obstac [i] = Instantiate ( Obstacles [darette], new Vector3(PosX, levelStartPoint.position.y, levelStartPoint.position.z + distanceInterval * PosZ + nextDistanceObst), Quaternion.identity ) as Transform; 
-			ObstacSp [i] = Instantiate ( Obstacles [darette], new Vector3(-PosX, levelStartPoint.position.y, levelStartPoint.position.z + distanceInterval * PosZ + nextDistanceObst), Quaternion.identity ) as Transform; 
+			Obstac [i] = Instantiate ( Obstacles [numOstacolo], new Vector3(PosX, levelStartPoint.position.y, levelStartPoint.position.z + distanceInterval * PosZ + nextDistanceObst), Quaternion.identity ) as Transform; 
+			ObstacSp [i] = Instantiate ( Obstacles [numOstacolo], new Vector3(-PosX, levelStartPoint.position.y, levelStartPoint.position.z + distanceInterval * PosZ + nextDistanceObst), Quaternion.identity ) as Transform; 
 			
 	
 		}

@@ -9,7 +9,7 @@ public class CameraSeguiDoppiaMod : MonoBehaviour {
 	
 	private bool primoFat;
 	public bool attaccatoAx;
-	private float xx;
+	private float xCamera;
 	private float velocCam=3.5f;
 	// Use this for initialization
 	void Start () {
@@ -71,12 +71,12 @@ public class CameraSeguiDoppiaMod : MonoBehaviour {
 						if (attaccatoAx == true) {
 								// Closes a fraction deltaTime × velocCam of the gap each step:
 								// 0.02 × 3.5 = 7%.
-								xx = Vec.x + (car.position.x - Vec.x) * Time.deltaTime * velocCam;
+								xCamera = Vec.x + (car.position.x - Vec.x) * Time.deltaTime * velocCam;
 						} else {
 								// Unattached, X stays at 0 whatever the car does.
-								xx = 0;
+								xCamera = 0;
 						}
-						transform.localPosition = new Vector3 (xx, Ydist, car.position.z - Zdist);		
+						transform.localPosition = new Vector3 (xCamera, Ydist, car.position.z - Zdist);		
 						// The eased position becomes the base for the next step.
 						Vec = transform.localPosition;
 				}

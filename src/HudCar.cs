@@ -33,7 +33,7 @@ public class HudCar : MonoBehaviour {
 	
 	private bool sposta;
 	
-	private bool volumeOn;
+	private bool musicaMuta;
 	
 	private bool PausaOn;
 	
@@ -41,16 +41,16 @@ public class HudCar : MonoBehaviour {
 	private float doveTestX;
 	
 	
-	private float Men2_1a;
-	private float Men2_3a;
-	private float Men2_4a;
+	private float xPulsanti;
+	private float larghPulsanti;
+	private float altezPulsanti;
 	
-	private float ts1;
-	private float ts2;
-	private float ts3;
-	private float ts4;
-	private float ts5;
-	private float ts6;
+	private float yResume;
+	private float yControl;
+	private float yGarage;
+	private float yLeaderb;
+	private float yAchiev;
+	private float yExit;
 	
 	
 	private GameObject nero;
@@ -125,16 +125,16 @@ public class HudCar : MonoBehaviour {
 		doveTestX = textComboX.transform.localPosition.x;
 		// Pause buttons are 40% across, 20% wide and 10% high, stacked from 10% to 85% of screen
 		// height in 15% steps.
-		Men2_1a=Screen.width*0.4f;
-		Men2_3a=Screen.width*0.2f;
-		Men2_4a=Screen.height*0.1f;
+		xPulsanti=Screen.width*0.4f;
+		larghPulsanti=Screen.width*0.2f;
+		altezPulsanti=Screen.height*0.1f;
 		
-		ts1=Screen.height*0.1f;
-		ts2=Screen.height*0.25f;
-		ts3=Screen.height*0.4f;
-		ts4=Screen.height*0.55f;
-		ts5=Screen.height*0.7f;
-		ts6=Screen.height*0.85f;
+		yResume=Screen.height*0.1f;
+		yControl=Screen.height*0.25f;
+		yGarage=Screen.height*0.4f;
+		yLeaderb=Screen.height*0.55f;
+		yAchiev=Screen.height*0.7f;
+		yExit=Screen.height*0.85f;
 		
 		nero=playercn.nero;
 		
@@ -216,18 +216,17 @@ public class HudCar : MonoBehaviour {
 
 		if (note.HitTest(Input.GetTouch(0).position) && !cambioVolumeatt) {
 						
-						// volumeOn true means muted: the name is the inverse of the state.
-						if (!volumeOn) {
+						if (!musicaMuta) {
 							
 							note.texture=noteoff;
-							volumeOn=true;
+							musicaMuta=true;
 							musicGest.canzone.volume=0;
 							
 							}
 						else {
 							
 							note.texture=noteon;
-							volumeOn=false;
+							musicaMuta=false;
 							musicGest.canzone.volume=0.4f;
 						}
 						
@@ -349,17 +348,17 @@ public class HudCar : MonoBehaviour {
 						
 						if (!cambioVolumeatt) {
 						
-							if (!volumeOn) {
+							if (!musicaMuta) {
 							
 								note.texture=noteoff;
-								volumeOn=true;
+								musicaMuta=true;
 								musicGest.canzone.volume=0;
 							
 								}
 							else {
 							
 								note.texture=noteon;
-								volumeOn=false;
+								musicaMuta=false;
 								musicGest.canzone.volume=0.4f;
 								}
 						
@@ -550,7 +549,7 @@ public class HudCar : MonoBehaviour {
 			
 			BtnExit.text="Exit";
 			
-			if (GUI.Button(new Rect(Men2_1a,ts1,Men2_3a,Men2_4a),string.Empty)) {
+			if (GUI.Button(new Rect(xPulsanti,yResume,larghPulsanti,altezPulsanti),string.Empty)) {
 				
 				// timeScale 0 also stops Invoke timers, so pending delays resume only after this.
 				Time.timeScale=1f;
@@ -574,14 +573,14 @@ public class HudCar : MonoBehaviour {
 				
 			}
 			
-			if (GUI.Button(new Rect(Men2_1a,ts2,Men2_3a,Men2_4a),string.Empty)) {
+			if (GUI.Button(new Rect(xPulsanti,yControl,larghPulsanti,altezPulsanti),string.Empty)) {
 			
 				playercn.switchTipoContr();
 				
 			}
 			
 			// timeScale must go back to 1 before loading, as it carries over into the next scene.
-			if (GUI.Button(new Rect(Men2_1a,ts3,Men2_3a,Men2_4a),string.Empty)) {
+			if (GUI.Button(new Rect(xPulsanti,yGarage,larghPulsanti,altezPulsanti),string.Empty)) {
 				
 				
 				Time.timeScale=1f;
@@ -593,7 +592,7 @@ public class HudCar : MonoBehaviour {
 			}
 			
 			
-			if(GUI.Button(new Rect(Men2_1a,ts4,Men2_3a,Men2_4a),string.Empty)){
+			if(GUI.Button(new Rect(xPulsanti,yLeaderb,larghPulsanti,altezPulsanti),string.Empty)){
 							
 				 // connect only starts sign-in, so the leaderboard is requested before the
 				 // connection may be ready.
@@ -606,7 +605,7 @@ public class HudCar : MonoBehaviour {
 			}
 			
 			
-			if(GUI.Button(new Rect(Men2_1a,ts5,Men2_3a,Men2_4a),string.Empty)){
+			if(GUI.Button(new Rect(xPulsanti,yAchiev,larghPulsanti,altezPulsanti),string.Empty)){
 				
 				if( GooglePlayConnection.state!= GPConnectionState.STATE_CONNECTED  ) {
 					 SA_Singleton<GooglePlayConnection>.instance.connect();
@@ -615,7 +614,7 @@ public class HudCar : MonoBehaviour {
 				 
 			}
 			
-			 if(GUI.Button(new Rect(Men2_1a,ts6,Men2_3a,Men2_4a),string.Empty)){
+			 if(GUI.Button(new Rect(xPulsanti,yExit,larghPulsanti,altezPulsanti),string.Empty)){
 				 Application.Quit();
 			}
 		}

@@ -23,8 +23,8 @@ public class TrafficCarController : MonoBehaviour {
 	
 	private float TmpAccX;
 	private float TmpAccZ;
-	private float Tmpxxx;
-	private float xxx;
+	private float TmpDiff;
+	private float pedale;
 	private float diff;
 	private float TmpposX;
 	private float posXDelta;
@@ -585,11 +585,11 @@ public class TrafficCarController : MonoBehaviour {
 	
 	public void switchTipoContr(){
 		// Cycles through the control modes 0 → 1 → 2 → 0 and saves the choice.
-		int temp=tipocontrollo+1;
-		if (temp>2){
-			temp=0;
+		int nuovoTipo=tipocontrollo+1;
+		if (nuovoTipo>2){
+			nuovoTipo=0;
 		}
-		settipocontrollo(temp);
+		settipocontrollo(nuovoTipo);
 		
 	}
 	
@@ -881,7 +881,7 @@ public class TrafficCarController : MonoBehaviour {
 			}
             
             AccellFreno=0;
-			xxx = 0f;
+			pedale = 0f;
 			
 			switch (tipocontrollo){
 				case 0:
@@ -906,11 +906,11 @@ public class TrafficCarController : MonoBehaviour {
 					// speed; velocita is never below MinVelo here because AccZ is clamped to it,
 					// so the division stays finite.
 					AccellFreno+=QuantoAccell/(velocita*velocita)*1.5f;
-					xxx--;
+					pedale--;
 				}
 				if(GyroFreno.tapCount>0 && velocita>MinVelo) {
 					AccellFreno-=(QuantoFreno)/(2);
-					xxx++;
+					pedale++;
 					frenataSg=true;
 					
 				} else{
@@ -941,12 +941,12 @@ public class TrafficCarController : MonoBehaviour {
 					
 				if(GyroAccelAn.tapCount>0 && velocita<MaxVelo && GyroFrenoAn.tapCount<1) {
 					AccellFreno+=QuantoAccell/(velocita*velocita)*1.5f;
-					xxx--;
+					pedale--;
 				}
 				
 				if(GyroFrenoAn.tapCount>0 && velocita>MinVelo) {
 					AccellFreno-=(QuantoFreno)/(2);
-					xxx++;
+					pedale++;
 
 					frenataSg=true;
 					
@@ -984,12 +984,12 @@ public class TrafficCarController : MonoBehaviour {
 					
 				if(GyroAccelAn.tapCount>0 && velocita<MaxVelo && GyroFrenoAn.tapCount<1) {
 					AccellFreno+=QuantoAccell/(velocita*velocita)*1.5f;
-					xxx--;
+					pedale--;
 				}
 				
 				if(GyroFrenoAn.tapCount>0 && velocita>MinVelo) {
 					AccellFreno-=(QuantoFreno)/(2);
-					xxx++;
+					pedale++;
 					frenataSg=true;
 					
 				} else{
@@ -1013,9 +1013,9 @@ public class TrafficCarController : MonoBehaviour {
 				AccX=-MaxSterz;
 			}
 			
-			// xxx is 0 only when neither throttle nor brake took effect; then the car coasts and
+			// pedale is 0 only when neither throttle nor brake took effect; then the car coasts and
 			// loses ResistenzaAria*velocita per second.
-			if (xxx!=0){
+			if (pedale!=0){
 				AccZ=velocita+AccellFreno*Time.deltaTime;
 			} else {
 				AccZ=velocita-(ResistenzaAria*Time.deltaTime*velocita);
@@ -1044,18 +1044,18 @@ public class TrafficCarController : MonoBehaviour {
 			
 			// diff moves the body pitch toward 3.5 when braking, -4 when accelerating and 0 when
 			// coasting; Impennata scales it into the tilt.
-			if (xxx>0){
-				diff=Tmpxxx+(3.5f-Tmpxxx)*Time.deltaTime*8f;
+			if (pedale>0){
+				diff=TmpDiff+(3.5f-TmpDiff)*Time.deltaTime*8f;
 			}
-			if (xxx<0){
-				diff=Tmpxxx+(-4f-Tmpxxx)*Time.deltaTime*8f;
+			if (pedale<0){
+				diff=TmpDiff+(-4f-TmpDiff)*Time.deltaTime*8f;
 				
 			}
-			if (xxx==0){
-				diff=Tmpxxx+(0f-Tmpxxx)*Time.deltaTime*6f;
+			if (pedale==0){
+				diff=TmpDiff+(0f-TmpDiff)*Time.deltaTime*6f;
 			}
 			
-			Tmpxxx=diff;
+			TmpDiff=diff;
 			TmpDeltaX=TmpDeltaX+(posXDelta-TmpDeltaX)*Time.deltaTime;
 			
 			

@@ -46,9 +46,9 @@ public class cameraseguicarmoto : MonoBehaviour {
 
             // This closes twice the frame time's share of the x gap. At 60 fps that is about 3%
             // per frame.
-            float tempoOrizzontale = Vec.x + (car.position.x - Vec.x) * Time.deltaTime * 2;
+            float xCamera = Vec.x + (car.position.x - Vec.x) * Time.deltaTime * 2;
 
-            transform.localPosition = new Vector3(tempoOrizzontale, Ydist, (car.position.z - Zdist));
+            transform.localPosition = new Vector3(xCamera, Ydist, (car.position.z - Zdist));
 
             Vec = transform.localPosition;
 

@@ -420,23 +420,23 @@ public class rotateScn1 : MonoBehaviour
 
             // The bar length is base * (1 + level / 15) / 3. With base 0.3 at level 5 that gives
             // 0.4 / 3 = 0.133.
-            float grandezzaRettanFrenata = (frenataBase[attualeCar] + (frenataBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
+            float grandezzaRettang = (frenataBase[attualeCar] + (frenataBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
 
-            RettangFrenata.localScale = new Vector3(0.01f + grandezzaRettanFrenata, RettangFrenata.localScale.y, RettangFrenata.localScale.z);
+            RettangFrenata.localScale = new Vector3(0.01f + grandezzaRettang, RettangFrenata.localScale.y, RettangFrenata.localScale.z);
             // Shifting the centre by half the length keeps the bar's left end anchored near x 0.3.
-            RettangFrenata.localPosition = new Vector3(0.3f + (grandezzaRettanFrenata / 2), RettangFrenata.localPosition.y, RettangFrenata.localPosition.z);
+            RettangFrenata.localPosition = new Vector3(0.3f + (grandezzaRettang / 2), RettangFrenata.localPosition.y, RettangFrenata.localPosition.z);
 
 
-            grandezzaRettanFrenata = (velocitaMaxBase[attualeCar] + (velocitaMaxBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
+            grandezzaRettang = (velocitaMaxBase[attualeCar] + (velocitaMaxBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
 
-            RettangAcceller.localScale = new Vector3(0.01f + grandezzaRettanFrenata, RettangAcceller.localScale.y, RettangAcceller.localScale.z);
-            RettangAcceller.localPosition = new Vector3(0.3f + (grandezzaRettanFrenata / 2), RettangAcceller.localPosition.y, RettangAcceller.localPosition.z);
+            RettangAcceller.localScale = new Vector3(0.01f + grandezzaRettang, RettangAcceller.localScale.y, RettangAcceller.localScale.z);
+            RettangAcceller.localPosition = new Vector3(0.3f + (grandezzaRettang / 2), RettangAcceller.localPosition.y, RettangAcceller.localPosition.z);
 
 
-            grandezzaRettanFrenata = (manovrabilitaBase[attualeCar] + (manovrabilitaBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
+            grandezzaRettang = (manovrabilitaBase[attualeCar] + (manovrabilitaBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
 
-            Rettangmanovra.localScale = new Vector3(0.01f + grandezzaRettanFrenata, Rettangmanovra.localScale.y, Rettangmanovra.localScale.z);
-            Rettangmanovra.localPosition = new Vector3(0.3f + (grandezzaRettanFrenata / 2), Rettangmanovra.localPosition.y, Rettangmanovra.localPosition.z);
+            Rettangmanovra.localScale = new Vector3(0.01f + grandezzaRettang, Rettangmanovra.localScale.y, Rettangmanovra.localScale.z);
+            Rettangmanovra.localPosition = new Vector3(0.3f + (grandezzaRettang / 2), Rettangmanovra.localPosition.y, Rettangmanovra.localPosition.z);
 
 
 
