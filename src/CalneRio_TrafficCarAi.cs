@@ -63,7 +63,7 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 	{
 
 		FattoBotto = true;
-		thisCharactContr.velocity = new Vector3(0.0f,0.0f,0.0f);
+		thisCharactContr.velocity = Vector3.zero;
 		Invoke ("fineBotto", 0.8f);
 	
 	}
@@ -145,7 +145,7 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 				TroppoVicini = 0;
 				int TempNumeroCorsia;
 				// Example with defaults: player at z 100 gives 100 + 6 + 5..30, so z 111 to 136.
-				float TempPosZ = Player.position.z + offsetDistAi  + Random.Range(minDistAi, maxDistAi);; //lunghezza strada
+				float TempPosZ = Player.position.z + offsetDistAi  + Random.Range(minDistAi, maxDistAi); //lunghezza strada
 				// Integer Random.Range excludes the maximum, so lanes are 1 to 4.
 				TempNumeroCorsia = Random.Range(1,5); // randomizza la corsia
 
@@ -394,7 +394,7 @@ public class CalneRio_TrafficCarAi : MonoBehaviour {
 				}
 
 		}
-		else thisCharactContr.velocity = new Vector3(0.0f,0.0f,0.0f);
+		else thisCharactContr.velocity = Vector3.zero;
 
 	}
 

@@ -61,7 +61,7 @@ public class CameraSeguiDoppiaMod : MonoBehaviour {
 		attaccatoAx=true;
 		velocCam =10f;
 	}
-	void FixedUpdate(){{
+	void FixedUpdate(){
 		
 		if (!primoFat) {
 						carPos = car.position;
@@ -80,6 +80,5 @@ public class CameraSeguiDoppiaMod : MonoBehaviour {
 						// The eased position becomes the base for the next step.
 						Vec = transform.localPosition;
 				}
-		}
 	}
 }

@@ -24,7 +24,7 @@ public class TextScale : MonoBehaviour
 
 	void SetSize() 
 	{
-		adjust = (float)Screen.width / (float)Screen.height;
+		adjust = (float)Screen.width / Screen.height;
 		text.fontSize = TextSize;
 		// Y scales with width/height: 1920x1080 gives 0.1 × 1.78 ≈ 0.178.
 		thisTransform.localScale = new  Vector3(desiredSize.x, adjust * desiredSize.y, 1f);

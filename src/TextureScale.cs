@@ -19,7 +19,7 @@ public class TextureScale : MonoBehaviour
 	
 	void SetScale() 
 	{
-		whRatio = (float)Screen.width / (float)Screen.height;
+		whRatio = (float)Screen.width / Screen.height;
 		// On a 4:3 screen the default gives 0.5 × 1.33 ≈ 0.67 height.
 		thisTransform.localScale = new Vector3(desiredScale.x, whRatio * desiredScale.y, 1f); 
 	}	

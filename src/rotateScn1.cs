@@ -330,7 +330,7 @@ public class rotateScn1 : MonoBehaviour
 
 
 
-		car = Instantiate (TutteCarPrefab [attualeCar], new Vector3 (0, 0, 0), Quaternion.identity);
+		car = Instantiate (TutteCarPrefab [attualeCar], Vector3.zero, Quaternion.identity);
 		// Slot 0 of oggettiROT must always hold the displayed car, so the list needs at least one
 		// entry.
 		oggettiROT [0] = (car as GameObject).transform;
@@ -420,20 +420,20 @@ public class rotateScn1 : MonoBehaviour
 
             // The bar length is base * (1 + level / 15) / 3. With base 0.3 at level 5 that gives
             // 0.4 / 3 = 0.133.
-            float grandezzaRettang = (frenataBase[attualeCar] + (frenataBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
+            float grandezzaRettang = (frenataBase[attualeCar] + (frenataBase[attualeCar] * (modificheArr[attualeCar] / 15f))) / 3;
 
             RettangFrenata.localScale = new Vector3(0.01f + grandezzaRettang, RettangFrenata.localScale.y, RettangFrenata.localScale.z);
             // Shifting the centre by half the length keeps the bar's left end anchored near x 0.3.
             RettangFrenata.localPosition = new Vector3(0.3f + (grandezzaRettang / 2), RettangFrenata.localPosition.y, RettangFrenata.localPosition.z);
 
 
-            grandezzaRettang = (velocitaMaxBase[attualeCar] + (velocitaMaxBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
+            grandezzaRettang = (velocitaMaxBase[attualeCar] + (velocitaMaxBase[attualeCar] * (modificheArr[attualeCar] / 15f))) / 3;
 
             RettangAcceller.localScale = new Vector3(0.01f + grandezzaRettang, RettangAcceller.localScale.y, RettangAcceller.localScale.z);
             RettangAcceller.localPosition = new Vector3(0.3f + (grandezzaRettang / 2), RettangAcceller.localPosition.y, RettangAcceller.localPosition.z);
 
 
-            grandezzaRettang = (manovrabilitaBase[attualeCar] + (manovrabilitaBase[attualeCar] * ((float)modificheArr[attualeCar] / (float)15))) / 3;
+            grandezzaRettang = (manovrabilitaBase[attualeCar] + (manovrabilitaBase[attualeCar] * (modificheArr[attualeCar] / 15f))) / 3;
 
             Rettangmanovra.localScale = new Vector3(0.01f + grandezzaRettang, Rettangmanovra.localScale.y, Rettangmanovra.localScale.z);
             Rettangmanovra.localPosition = new Vector3(0.3f + (grandezzaRettang / 2), Rettangmanovra.localPosition.y, Rettangmanovra.localPosition.z);
@@ -465,7 +465,7 @@ public class rotateScn1 : MonoBehaviour
 
 
 
-                car = Instantiate(TutteCarPrefab[attualeCar], new Vector3(0, 0, 0), rotazioneModelli);
+                car = Instantiate(TutteCarPrefab[attualeCar], Vector3.zero, rotazioneModelli);
                 oggettiROT[0] = (car as GameObject).transform;
 
                 Invoke("nonCambiatoRit", 0.3f);
@@ -487,7 +487,7 @@ public class rotateScn1 : MonoBehaviour
 
 
 
-                car = Instantiate(TutteCarPrefab[attualeCar], new Vector3(0, 0, 0), rotazioneModelli);
+                car = Instantiate(TutteCarPrefab[attualeCar], Vector3.zero, rotazioneModelli);
                 oggettiROT[0] = (car as GameObject).transform;
 
                 Invoke("nonCambiatoRit", 0.3f);
@@ -594,7 +594,7 @@ public class rotateScn1 : MonoBehaviour
         }else{
         	
 			#region confermaAzione	
-			gruppoConferma.transform.position = new Vector3 (0, 0, 0);
+			gruppoConferma.transform.position = Vector3.zero;
             // The buttons are disabled again on every frame the dialog stays open.
             if (!AntiDoppiaCompera && permesseRicomprare)
             {
