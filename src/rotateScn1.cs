@@ -758,7 +758,7 @@ public class rotateScn1 : MonoBehaviour
     }
 
 	/// <summary>
-	/// Scene index 1 is the race.
+	/// Scene index 1 is the mode menu.
 	/// </summary>
 	void caricaQuadDopoAudio(){
         Application.LoadLevel(1);
