@@ -17,7 +17,7 @@ public class AntiStressTests : Play
 	static Transform Next { get { return Runner.Obstacles.preloadedObstacles.First(o => o.position.x > At.x); } }
 
 	[Fact]
-	public void A1_TheRunnerStartsOnATapRunsJumpsAndPassesObstacles ()
+	public void TheRunnerStartsOnATapRunsJumpsAndPassesObstacles ()
 	{
 		ToRace("AntiStress");
 		Assert.Equal("Tap to start", Text("startHintUI"));
@@ -48,7 +48,7 @@ public class AntiStressTests : Play
 	}
 
 	[Fact]
-	public void A2_AnObstacleEndsTheRunThenRestartOrExit ()
+	public void AnObstacleEndsTheRunThenRestartOrExit ()
 	{
 		ToRace("AntiStress");
 		Do("tap startHintUI");

@@ -7,7 +7,7 @@ public class GarageTests : Play
 	static rotateScn1 Garage { get { return Get<rotateScn1>("garage"); } }
 
 	[Fact]
-	public void G1_FirstLaunchMakesTheSaveAndOpensTheGarage ()
+	public void FirstLaunchMakesTheSaveAndOpensTheGarage ()
 	{
 		Host.Start();
 		Assert.Equal(13000, PlayerPrefs.GetInt("soldiInCassa"));
@@ -29,7 +29,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G2_BrowsingStopsAtTheEndsAndShowsEachCar ()
+	public void BrowsingStopsAtTheEndsAndShowsEachCar ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Sinistr", "wait 0.3");
@@ -50,7 +50,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G3_BuyingTakesThePriceAndOwnsTheCar ()
+	public void BuyingTakesThePriceAndOwnsTheCar ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Destr", "wait 0.3", "tap lucchetto", "wait 0.1");
@@ -64,7 +64,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G3_TooLittleMoneyRefusesTheCar ()
+	public void TooLittleMoneyRefusesTheCar ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Destr", "wait 0.3", "tap Destr", "wait 0.3", "tap Destr", "wait 0.3", "tap lucchetto");
@@ -78,7 +78,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G4_UpgradeTakesItsPriceAndGrowsTheBars ()
+	public void UpgradeTakesItsPriceAndGrowsTheBars ()
 	{
 		Host.Start();
 		Do("wait 3");
@@ -91,7 +91,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G4_UpgradesCostLevelPlusOneTimes400AndStopAtFive ()
+	public void UpgradesCostLevelPlusOneTimes400AndStopAtFive ()
 	{
 		Host.Start();
 		Do("wait 3");
@@ -105,7 +105,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G4_UpgradeIsRefusedOnAnUnownedCarOrWithTooLittleMoney ()
+	public void UpgradeIsRefusedOnAnUnownedCarOrWithTooLittleMoney ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Destr", "wait 0.3", "tap Modifica");
@@ -120,7 +120,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G5_NoClosesTheConfirmationAndTakesNothing ()
+	public void NoClosesTheConfirmationAndTakesNothing ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Modifica", "wait 0.1", "tap tastoNO", "wait 0.5");
@@ -131,7 +131,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G6_StartSavesTheOwnedCarAndLoadsTheMenu ()
+	public void StartSavesTheOwnedCarAndLoadsTheMenu ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Destr", "wait 0.3", "tap Starter", "wait 0.5");
@@ -142,7 +142,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G7_TheMoneyButtonOpensTheStorePage ()
+	public void TheMoneyButtonOpensTheStorePage ()
 	{
 		Host.Start();
 		Do("wait 3", "tap rubaSoldi");
@@ -150,7 +150,7 @@ public class GarageTests : Play
 	}
 
 	[Fact]
-	public void G8_AnOlderSaveGetsThePriceTableAndThePresentOnce ()
+	public void AnOlderSaveGetsThePriceTableAndThePresentOnce ()
 	{
 		SavedGame(500, false);
 		Host.Start();

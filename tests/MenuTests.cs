@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void M1_ShowsTheMoneyAndTurnsTheButtonsOnAfter06s ()
+	public void ShowsTheMoneyAndTurnsTheButtonsOnAfterSixTenthsOfASecond ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Starter", "wait 0.1");
@@ -20,7 +20,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M2_ModeButtonsLoadTheirScenes ()
+	public void ModeButtonsLoadTheirScenes ()
 	{
 		foreach (var (button, scene) in new[] { ("noLim", 2), ("DueMinut", 3), ("AntiStress", 5), ("Garag", 0) })
 		{
@@ -44,7 +44,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M3_TheBikeLoadsOnceThenOpensItsStorePageInThatLaunchAndTheNext ()
+	public void TheBikeLoadsOnceThenOpensItsStorePageInThatLaunchAndTheNext ()
 	{
 		const string store = "OpenURL https://play.google.com/store/apps/details?id=com.JalriNia.TRAFFICbike";
 		ToRace("Moto");
@@ -63,7 +63,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M4_InviteOpensTheShareSheet ()
+	public void InviteOpensTheShareSheet ()
 	{
 		ToMenu();
 		Do("tap JoyInvite");
@@ -71,7 +71,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M5_GoogleSignsInAndOpensTheBoards ()
+	public void GoogleSignsInAndOpensTheBoards ()
 	{
 		ToMenu();
 		Do("tap Leaderb", "wait 0.4");
@@ -85,7 +85,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void M6_AGiftAddsToTheSavedMoney ()
+	public void AGiftAddsToTheSavedMoney ()
 	{
 		ToMenu();
 		Get<GestoreSceltaQuadro>("menu").regalosoldi(250);

@@ -24,7 +24,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R1_TheChosenCarSpeedsUpCoastsAndBrakes ()
+	public void TheChosenCarSpeedsUpCoastsAndBrakes ()
 	{
 		Host.Start();
 		Do("wait 3", "tap Modifica", "wait 0.1", "tap tastoSI", "wait 0.5", "tap Starter", "wait 1", "tap noLim", "wait 0.2");
@@ -47,7 +47,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R1_TheGearFollowsTheSpeed ()
+	public void TheGearFollowsTheSpeed ()
 	{
 		ToRace("noLim");
 		Do("press GyroAccel");
@@ -60,7 +60,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R2_SteersInTheThreeControlModes ()
+	public void SteersInTheThreeControlModes ()
 	{
 		ToRace("noLim");
 		float x = X;
@@ -81,7 +81,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R2_TheControlModeWrapsAndIsKeptForTheNextRace ()
+	public void TheControlModeWrapsAndIsKeptForTheNextRace ()
 	{
 		PlayerPrefs.SetInt("tipocontrollo", 2);
 		ToRace("noLim");
@@ -92,7 +92,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R3_RoadAndObstaclesMoveAheadAndTheRoadVariesPastZ15 ()
+	public void RoadAndObstaclesMoveAheadAndTheRoadVariesPastZ15 ()
 	{
 		ToRace("noLim");
 		Transform[] segments() { return Object.FindObjectsOfType<Transform>().Where(t => t.name == "strada(Clone)").ToArray(); }
@@ -108,7 +108,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R4_TrafficDrivesInLanesAndIsReplacedAhead ()
+	public void TrafficDrivesInLanesAndIsReplacedAhead ()
 	{
 		ToRace("noLim");
 		Do("wait 1");
@@ -135,7 +135,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R4_ACarBlockedAheadMovesUpALaneWithItsIndicator ()
+	public void ACarBlockedAheadMovesUpALaneWithItsIndicator ()
 	{
 		ToRace("noLim");
 		Place(0, 0, 20, 2, 3);
@@ -152,7 +152,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R4_ASpawnIntoATakenPlaceIsRetried ()
+	public void ASpawnIntoATakenPlaceIsRetried ()
 	{
 		ToRace("noLim");
 		Do("wait 1");
@@ -173,7 +173,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R5_NearMissesChainAComboThatGoesToTheScore ()
+	public void NearMissesChainAComboThatGoesToTheScore ()
 	{
 		SignedInRace("noLim");
 		Do("press GyroAccel", "wait 12");
@@ -193,7 +193,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R5_PassesMoreThan15sApartDoNotChain ()
+	public void PassesMoreThanOneAndAHalfSecondsApartDoNotChain ()
 	{
 		ToRace("noLim");
 		Do("press GyroAccel", "wait 12");
@@ -208,7 +208,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R6_ACrashSavesTheRunAndShowsTheResults ()
+	public void ACrashSavesTheRunAndShowsTheResults ()
 	{
 		SignedInRace("noLim");
 		Do("press GyroAccel", "wait 4");
@@ -230,7 +230,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R6_TheResultsAddTheComboMoneyAndHalveTheBike ()
+	public void TheResultsAddTheComboMoneyAndHalveTheBike ()
 	{
 		ToRace("noLim");
 		Do("press GyroAccel", "wait 12");
@@ -253,7 +253,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R7_RestartClearsTheResultsAndStartsAgain ()
+	public void RestartClearsTheResultsAndStartsAgain ()
 	{
 		ToRace("noLim");
 		Do("press GyroAccel", "wait 3", "tilt 1", "wait 2.5", "tilt 0", "release GyroAccel", "tap riavvia");
@@ -275,7 +275,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R8_TwoMinutesCountDownAndACrashOnlyResetsTheCar ()
+	public void TwoMinutesCountDownAndACrashOnlyResetsTheCar ()
 	{
 		ToRace("DueMinut");
 		Do("wait 1");
@@ -301,7 +301,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R8_ACrashJustBeforeTheEndDoesNotRestartTheRun ()
+	public void ACrashJustBeforeTheEndDoesNotRestartTheRun ()
 	{
 		ToRace("DueMinut");
 		Do("wait 114", "press GyroAccel", "wait 4.9");
@@ -315,7 +315,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R9_TheBikeShowsItsRiderWheeliesAndKeepsBikeDistances ()
+	public void TheBikeShowsItsRiderWheeliesAndKeepsBikeDistances ()
 	{
 		ToRace("Moto");
 		Assert.True(Shown("motociclista"));
@@ -340,7 +340,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R10_ThePauseMenu ()
+	public void ThePauseMenu ()
 	{
 		ToRace("noLim");
 		Do("wait 8.5", "key escape", "wait 0.1");
@@ -365,7 +365,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R10_FocusPausesExceptForFourSecondsAfterAnInterstitial ()
+	public void FocusPausesExceptForFourSecondsAfterAnInterstitial ()
 	{
 		ToRace("noLim");
 		Do("focus false");
@@ -381,7 +381,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R11_MusicNeverRepeatsATrackAndTheNoteMutesIt ()
+	public void MusicNeverRepeatsATrackAndTheNoteMutesIt ()
 	{
 		ToRace("noLim");
 		MusicaSottofondo music = Get<MusicaSottofondo>("musicGest");
@@ -403,7 +403,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R12_TheCameraFollowsAndSwitchesView ()
+	public void TheCameraFollowsAndSwitchesView ()
 	{
 		PlayerPrefs.SetInt("tipocontrollo", 1);
 		ToRace("noLim");
@@ -422,7 +422,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R13_TheBannerCycles ()
+	public void TheBannerCycles ()
 	{
 		ToRace("noLim");
 		Do("wait 7.6");
@@ -440,7 +440,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R14_TheGuardRailSparksScrapesAndSlowsTheCar ()
+	public void TheGuardRailSparksScrapesAndSlowsTheCar ()
 	{
 		ToRace("noLim");
 		Do("wait 0.5", "tilt 0.3", "wait 0.8", "tilt -0.3", "wait 0.2", "tilt 0", "wait 0.3");
@@ -453,7 +453,7 @@ public class RaceTests : Play
 	}
 
 	[Fact]
-	public void R15_SkyShadowsAndExtraCamerasFollowThePlayer ()
+	public void SkyShadowsAndExtraCamerasFollowThePlayer ()
 	{
 		ToRace("noLim");
 		Do("press GyroAccel", "wait 3");
